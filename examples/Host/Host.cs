@@ -59,10 +59,10 @@ public static class Host
 		switch (words[0])
 		{
 			case "click":
-				Input.click = new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
+				Input.click = Point(words);
 				break;
 			case "touch":
-				Input.touches = new Touch[1] { new Touch { phase = TouchPhase.Began, position = new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)) } };
+				Input.touches = new Touch[1] { new Touch { phase = TouchPhase.Began, position = Point(words) } };
 				break;
 			case "type":
 				Input.inputString = line.Substring(5).Replace("\\b", "\b");
@@ -78,5 +78,11 @@ public static class Host
 		Crosshair.Update();
 		Menu.OnGUI();
 		Console.WriteLine("GUITexture " + Crosshair.guiTexture.pixelInset + " " + Crosshair.guiTexture.texture?.name);
+	}
+
+	/// <summary>The point X Y of "click X Y" or "touch X Y".</summary>
+	private static Vector2 Point(string[] words)
+	{
+		return new Vector2(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture));
 	}
 }
