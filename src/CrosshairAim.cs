@@ -28,6 +28,7 @@ public class CrosshairAim : MonoBehaviour
 	{
 		int num = default(int);
 		Touch val = default(Touch);
+		bool aiming = false;
 		Rect pixelInset = ((Component)this).guiTexture.pixelInset;
 		// Integer division before subtracting: on a width of 481 the centre is 240, so the inset x
 		// is 240 minus varrealx.
@@ -47,8 +48,9 @@ public class CrosshairAim : MonoBehaviour
 				touchCount++;
 				NotificationCenter.DefaultCenter().PostNotification(this, "Aiming");
 				((Component)this).guiTexture.texture = (Texture)(object)AimTexture;
+				aiming = true;
 			}
-			else
+			else if (!aiming)
 			{
 				((Component)this).guiTexture.texture = (Texture)(object)AimNot;
 			}

@@ -198,23 +198,22 @@ public class MainMenu : MonoBehaviour
 			// the prompt, but is only stored once the player confirms it.
 			username = "Player-" + SystemInfo.deviceUniqueIdentifier.Substring(0, 5);
 		}
-		// All three requests start together with no ordering, so the rank lists may be fetched
-		// before the new score is saved.
+		// The rank lists are fetched once the score is sent, so they show the new score.
 		StartCoroutine(sendscore());
-		StartCoroutine(getdata());
-		StartCoroutine(getdataTop());
 	}
 
 	public virtual IEnumerator sendscore()
 	{
 		// Base64 lets names with spaces or non-ASCII characters sit in one URL path segment;
-		// standard Base64 can still produce '/' or '+'.
+		// the '/' or '+' that standard Base64 can produce are escaped.
 		byte[] bytesToEncode = Encoding.UTF8.GetBytes(PlayerPrefs.GetString("username", "PlayerName"));
-		string encodedText = Convert.ToBase64String(bytesToEncode);
+		string encodedText = Uri.EscapeDataString(Convert.ToBase64String(bytesToEncode));
 		string webtext = "http://www.mobilegamestudio.example/leaderboardudid/savedata/transformerracing3d/" + SystemInfo.deviceUniqueIdentifier + "/" + encodedText + "/" + PlayerPrefs.GetInt("top_score") + "/0/" + "/0";
 		WWW request = new WWW(webtext);
 		// The response is never read, so a failed submission goes unnoticed.
 		yield return request;
+		StartCoroutine(getdata());
+		StartCoroutine(getdataTop());
 	}
 
 	public virtual void click_btn_f()

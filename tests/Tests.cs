@@ -191,6 +191,7 @@ public class LeaderboardTests
 			string name = Convert.ToBase64String(Encoding.UTF8.GetBytes("P" + score));
 			await client.GetStringAsync("http://127.0.0.1:5181/leaderboardudid/savedata/transformerracing3d/d" + score + "/" + name + "/" + score + "/0//0");
 		}
+		// The Base64 of "Ян", 0K/QvQ==, holds a '/'.
 		Game.Start("username=Ян\ntop_score=350", 5181);
 		string mine = Game.Frame("click 200 300");
 		Assert.Contains("Box (20,448,435,46) leaderboard_item_bg", mine);

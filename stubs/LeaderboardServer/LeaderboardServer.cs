@@ -7,6 +7,7 @@ using System.Text;
 using System.Xml.Linq;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
 
 public static class LeaderboardServer
 {
@@ -23,15 +24,17 @@ public static class LeaderboardServer
 		builder.WebHost.UseSetting("urls", builder.Configuration["urls"] ?? "http://127.0.0.1:5080");
 		WebApplication app = builder.Build();
 		List<Entry> entries = new List<Entry>();
-		// .../savedata/{game}/{udid}/{Base64 name, which may hold '/'}/{score}/{level}/{any}/{any}
+		// .../savedata/{game}/{udid}/{escaped Base64 name}/{score}/{level}/{any}/{any}
 		app.MapGet("/leaderboardudid/savedata/{game}/{udid}/{**rest}", (string game, string udid, HttpContext context) =>
 		{
-			string[] tail = context.Request.Path.Value.Split('/').Skip(5).ToArray();
-			string name = Encoding.UTF8.GetString(Convert.FromBase64String(string.Join("/", tail.SkipLast(4))));
+			// The raw target keeps the name's escapes, which Kestrel decodes in a proxy's absolute-form path.
+			string target = context.Features.Get<IHttpRequestFeature>().RawTarget;
+			string[] tail = target.Substring(target.IndexOf("/savedata/")).Split('/').Skip(4).ToArray();
+			string name = Encoding.UTF8.GetString(Convert.FromBase64String(Uri.UnescapeDataString(tail[0])));
 			lock (entries)
 			{
 				entries.RemoveAll(e => e.Game == game && e.Udid == udid);
-				entries.Add(new Entry(game, udid, name, long.Parse(tail[^4]), tail[^3]));
+				entries.Add(new Entry(game, udid, name, long.Parse(tail[1]), tail[2]));
 			}
 			return "ok";
 		});
