@@ -26,35 +26,29 @@ public class CrosshairAim : MonoBehaviour
 
 	public virtual void Update()
 	{
-		int num = default(int);
-		Touch val = default(Touch);
 		bool aiming = false;
-		Rect pixelInset = ((Component)this).guiTexture.pixelInset;
+		Rect pixelInset = guiTexture.pixelInset;
 		// Integer division before subtracting: on a width of 481 the centre is 240, so the inset x
 		// is 240 minus varrealx.
-		pixelInset.x = (float)(Screen.width / 2) - varrealx;
-		((Component)this).guiTexture.pixelInset = pixelInset;
-		Rect pixelInset2 = ((Component)this).guiTexture.pixelInset;
-		pixelInset2.y = (float)(Screen.height / 2) - varrealy;
-		((Component)this).guiTexture.pixelInset = pixelInset2;
-		num = 0;
-		while (num < Input.touchCount)
+		pixelInset.x = Screen.width / 2 - varrealx;
+		pixelInset.y = Screen.height / 2 - varrealy;
+		guiTexture.pixelInset = pixelInset;
+		for (int i = 0; i < Input.touchCount; i++)
 		{
-			val = Input.GetTouch(num);
-			if (val.phase == TouchPhase.Began && ((GUIElement)((Component)this).guiTexture).HitTest(val.position))
+			Touch touch = Input.GetTouch(i);
+			if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
 			{
 				// Counts only touches that begin on the button; nothing in this class ever resets
 				// or reads it.
 				touchCount++;
 				NotificationCenter.DefaultCenter().PostNotification(this, "Aiming");
-				((Component)this).guiTexture.texture = (Texture)(object)AimTexture;
+				guiTexture.texture = AimTexture;
 				aiming = true;
 			}
 			else if (!aiming)
 			{
-				((Component)this).guiTexture.texture = (Texture)(object)AimNot;
+				guiTexture.texture = AimNot;
 			}
-			num++;
 		}
 	}
 
