@@ -32,53 +32,50 @@ public class XMLNode : Hash
 	/// </summary>
 	private object GetObject(string path)
 	{
-		string[] array = path.Split(new char[1] { '>' });
-		XMLNode xMLNode = this;
-		XMLNodeList xMLNodeList = null;
-		bool flag = false;
-		object obj = null;
-		for (int i = 0; i < array.Length; i++)
+		string[] segments = path.Split('>');
+		XMLNode node = this;
+		XMLNodeList list = null;
+		bool indexNext = false;
+		for (int i = 0; i < segments.Length; i++)
 		{
-			if (flag)
+			if (indexNext)
 			{
 				// The segment is parsed as an index into the list found at the previous step.
-				object obj2 = xMLNodeList[UnityBuiltins.parseInt(array[i])];
-				object obj3 = obj2;
-				if (!(obj3 is XMLNode))
+				object item = list[UnityBuiltins.parseInt(segments[i])];
+				if (!(item is XMLNode))
 				{
-					obj3 = RuntimeServices.Coerce(obj3, typeof(XMLNode));
+					item = RuntimeServices.Coerce(item, typeof(XMLNode));
 				}
-				xMLNode = (XMLNode)obj3;
-				obj = obj2;
-				flag = false;
+				node = (XMLNode)item;
+				indexNext = false;
 				continue;
 			}
-			obj = xMLNode[array[i]];
+			object value = node[segments[i]];
 			// A list result makes the next segment an index instead of a key.
-			if (obj is UnityScript.Lang.Array)
+			if (value is UnityScript.Lang.Array)
 			{
-				xMLNodeList = (XMLNodeList)obj;
-				flag = true;
+				list = (XMLNodeList)value;
+				indexNext = true;
 				continue;
 			}
 			// Reaching a plain value before the last segment stops the walk early and logs how far
 			// it got.
-			if (i != array.Length - 1)
+			if (i != segments.Length - 1)
 			{
 				string text = string.Empty;
 				for (int j = 0; j <= i; j++)
 				{
-					text = text + ">" + array[j];
+					text = text + ">" + segments[j];
 				}
 				Debug.Log("xml path search truncated. Wanted: " + path + " got: " + text);
 			}
-			return obj;
+			return value;
 		}
 		// When the path ends on a list name, the list itself is returned rather than a node.
-		if (!flag)
+		if (!indexNext)
 		{
-			return xMLNode;
+			return node;
 		}
-		return xMLNodeList;
+		return list;
 	}
 }

@@ -14,38 +14,38 @@ public class XMLParser
 
 	public virtual XMLNode Parse(string content)
 	{
-		XMLNode xMLNode = new XMLNode();
+		XMLNode node = new XMLNode();
 		if (!string.IsNullOrEmpty(content))
 		{
-			XmlDocument xmlDocument = new XmlDocument();
-			xmlDocument.LoadXml(content);
-			Add(xMLNode, xmlDocument.DocumentElement);
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(content);
+			Add(node, document.DocumentElement);
 		}
-		return xMLNode;
+		return node;
 	}
 
 	private void Add(XMLNode parent, XmlElement element)
 	{
-		XMLNode xMLNode = new XMLNode();
+		XMLNode node = new XMLNode();
 		string text = string.Empty;
 		foreach (XmlNode child in element.ChildNodes)
 		{
 			if (child is XmlElement)
 			{
-				Add(xMLNode, (XmlElement)child);
+				Add(node, (XmlElement)child);
 			}
 			else if (child is XmlCharacterData && !(child is XmlComment))
 			{
 				text += child.Value;
 			}
 		}
-		xMLNode["_text"] = text;
-		XMLNodeList xMLNodeList = parent[element.Name] as XMLNodeList;
-		if (xMLNodeList == null)
+		node["_text"] = text;
+		XMLNodeList list = parent[element.Name] as XMLNodeList;
+		if (list == null)
 		{
-			xMLNodeList = new XMLNodeList();
-			parent[element.Name] = xMLNodeList;
+			list = new XMLNodeList();
+			parent[element.Name] = list;
 		}
-		xMLNodeList.Add(xMLNode);
+		list.Add(node);
 	}
 }
