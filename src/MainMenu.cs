@@ -59,7 +59,7 @@ public class MainMenu : MonoBehaviour
 
 	private bool mainmenu;
 
-	private bool optons;
+	private bool isoptions;
 
 	private bool show_buttons;
 
@@ -159,7 +159,7 @@ public class MainMenu : MonoBehaviour
 			}
 			else
 			{
-				optons = true;
+				isoptions = true;
 			}
 		}
 		my_or_top = 0;
@@ -345,7 +345,7 @@ public class MainMenu : MonoBehaviour
 				if (GUI.Button(new Rect(100f, 370f, 308f, 93f), option_btn))
 				{
 					click_btn_f();
-					optons = true;
+					isoptions = true;
 				}
 				if (GUI.Button(new Rect(140f, 470f, 308f, 93f), exit_btn))
 				{
@@ -452,7 +452,7 @@ public class MainMenu : MonoBehaviour
 				mainmenu = true;
 			}
 		}
-		if (optons)
+		if (isoptions)
 		{
 			mainmenu = false;
 			GUI.backgroundColor = Color.clear;
@@ -473,15 +473,15 @@ public class MainMenu : MonoBehaviour
 			if (GUI.Button(new Rect(325f, 650f, 135f, 54f), back_btn))
 			{
 				click_btn_f();
-				optons = false;
+				isoptions = false;
 				mainmenu = true;
 			}
 		}
 		if (Audiob)
 		{
-			// Clearing optons hides the options panel while audio is shown; Back turns it on
+			// Clearing isoptions hides the options panel while audio is shown; Back turns it on
 			// again.
-			optons = false;
+			isoptions = false;
 			Color backgroundColor3 = GUI.backgroundColor;
 			GUI.backgroundColor = Color.clear;
 			GUI.Box(new Rect(15f, 170f, 444f, 469f), menu_bg_item);
@@ -491,7 +491,7 @@ public class MainMenu : MonoBehaviour
 			{
 				click_btn_f();
 				Audiob = false;
-				optons = true;
+				isoptions = true;
 			}
 			GUI.backgroundColor = backgroundColor3;
 			// The skin is assigned and never reset, so every control drawn later in this pass uses
@@ -501,7 +501,7 @@ public class MainMenu : MonoBehaviour
 		}
 		if (Videob)
 		{
-			optons = false;
+			isoptions = false;
 			GUI.backgroundColor = Color.clear;
 			GUI.Box(new Rect(15f, 170f, 444f, 469f), menu_bg_item);
 			GUI.Label(new Rect(150f, 190f, 30f, 20f), "QUALITY", Textz);
@@ -523,7 +523,7 @@ public class MainMenu : MonoBehaviour
 			{
 				click_btn_f();
 				Videob = false;
-				optons = true;
+				isoptions = true;
 			}
 		}
 	}
