@@ -359,11 +359,11 @@ public class MainMenu : MonoBehaviour
 		// a name is saved.
 		if (!PlayerPrefs.HasKey("username"))
 		{
-			Color backgroundColor2 = GUI.backgroundColor;
+			Color backgroundColor = GUI.backgroundColor;
 			GUI.backgroundColor = Color.clear;
 			GUI.Box(new Rect(15f, 170f, 444f, 469f), menu_bg_item);
 			GUI.Label(new Rect(150f, 190f, 30f, 20f), "Your name ?", Textz);
-			GUI.backgroundColor = backgroundColor2;
+			GUI.backgroundColor = backgroundColor;
 			GUI.SetNextControlName("usernameEdit");
 			username = GUI.TextField(new Rect(50f, 350f, 400f, 100f), username, 25, Usernamebg);
 			// Focus is forced every pass, so the name field keeps the keyboard while the prompt is
@@ -482,7 +482,7 @@ public class MainMenu : MonoBehaviour
 			// Clearing isoptions hides the options panel while audio is shown; Back turns it on
 			// again.
 			isoptions = false;
-			Color backgroundColor3 = GUI.backgroundColor;
+			Color backgroundColor = GUI.backgroundColor;
 			GUI.backgroundColor = Color.clear;
 			GUI.Box(new Rect(15f, 170f, 444f, 469f), menu_bg_item);
 			GUI.Label(new Rect(150f, 190f, 30f, 20f), "AUDIO", Textz);
@@ -493,7 +493,7 @@ public class MainMenu : MonoBehaviour
 				Audiob = false;
 				isoptions = true;
 			}
-			GUI.backgroundColor = backgroundColor3;
+			GUI.backgroundColor = backgroundColor;
 			// The skin is assigned and never reset, so every control drawn later in this pass uses
 			// it too.
 			GUI.skin = Slider;
