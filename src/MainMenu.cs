@@ -227,10 +227,10 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator getdata()
 	{
-		WWW test = new WWW("http://www.mobilegamestudio.example/leaderboardudid/index/transformerracing3d/" + SystemInfo.deviceUniqueIdentifier + "/aaa/-1/3");
-		yield return test;
+		WWW request = new WWW("http://www.mobilegamestudio.example/leaderboardudid/index/transformerracing3d/" + SystemInfo.deviceUniqueIdentifier + "/aaa/-1/3");
+		yield return request;
 		XMLParser parser = new XMLParser();
-		XMLNode node = parser.Parse(test.text);
+		XMLNode node = parser.Parse(request.text);
 		int temp = 0;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(node.GetNodeList("root>0>result>0>id"));
 		while (enumerator.MoveNext())
@@ -262,10 +262,10 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator getdataTop()
 	{
-		WWW test = new WWW("http://www.mobilegamestudio.example/leaderboardudid/index/transformerracing3d/" + SystemInfo.deviceUniqueIdentifier + "/aaa/1/7");
-		yield return test;
+		WWW request = new WWW("http://www.mobilegamestudio.example/leaderboardudid/index/transformerracing3d/" + SystemInfo.deviceUniqueIdentifier + "/aaa/1/7");
+		yield return request;
 		XMLParser parser = new XMLParser();
-		XMLNode node = parser.Parse(test.text);
+		XMLNode node = parser.Parse(request.text);
 		int temp = 0;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(node.GetNodeList("root>0>result>0>id"));
 		while (enumerator.MoveNext())
